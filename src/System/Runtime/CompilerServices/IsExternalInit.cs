@@ -1,0 +1,9 @@
+namespace System.Runtime.CompilerServices
+{
+    /// <summary>
+    /// Lets init-only setters and records compile on .NET Framework 4.8, which lacks this type.
+    /// </summary>
+    public class IsExternalInit
+    {
+    }
+}
