@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
+using System.Xml.Linq;
 using Community.VisualStudio.Toolkit;
 using Microsoft.VisualStudio.Shell;
 using Xunit;
@@ -65,6 +66,17 @@ namespace ConsoleRunner.Tests
             var term = typeof(CodeRunnerPackage).GetCustomAttribute<ProvideUIContextRuleAttribute>().TermValues.Single();
             var names = new[] { "a.bat", "a.cmd", "a.ps1", "a.exe", "a.txt", "A.BAT" };
             Assert.Equal(names.Take(4), names.Where(name => Regex.IsMatch(name, term.Substring(term.IndexOf(':') + 1))));
+        }
+
+        [Fact]
+        public void CommandTableSymbolsMatchTheCode()
+        {
+            var symbols = XDocument.Load("../../../../src/ConsoleRunner/VSCommandTable.vsct").Descendants().Where(e => e.Attribute("name") != null)
+                .ToDictionary(e => e.Attribute("name").Value, e => e.Attribute("value").Value);
+            foreach (var field in typeof(PackageGuids).GetFields().Where(f => f.FieldType == typeof(Guid)))
+                Assert.Equal(field.GetValue(null), new Guid(symbols[field.Name]));
+            foreach (var field in typeof(PackageIds).GetFields())
+                Assert.Equal(field.GetValue(null), Convert.ToInt32(symbols[field.Name], 16));
         }
     }
 }
