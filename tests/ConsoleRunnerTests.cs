@@ -64,7 +64,7 @@ namespace ConsoleRunner.Tests
         public void UIContextRuleMatchesOnlyScriptNames()
         {
             var term = typeof(CodeRunnerPackage).GetCustomAttribute<ProvideUIContextRuleAttribute>().TermValues.Single();
-            var names = new[] { "a.bat", "a.cmd", "a.ps1", "a.exe", "a.txt", "A.BAT" };
+            var names = new[] { "a.bat", "a.cmd", "a.ps1", "a.exe", "a.txt", "A.BAT", "abat" };
             Assert.Equal(names.Take(4), names.Where(name => Regex.IsMatch(name, term.Substring(term.IndexOf(':') + 1))));
         }
 

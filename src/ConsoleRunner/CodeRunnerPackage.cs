@@ -23,7 +23,7 @@ namespace ConsoleRunner
         name: "Executable Script Selected",
         expression: "cmd",
         termNames: new[] { "cmd" },
-        termValues: new[] { "HierSingleSelectionName:.(cmd|bat|ps1|exe)$" })]
+        termValues: new[] { "HierSingleSelectionName:\\.(cmd|bat|ps1|exe)$" })]
     public sealed class CodeRunnerPackage : ToolkitPackage
     {
         // Registers every class marked with the Command attribute in this assembly, so the menu
